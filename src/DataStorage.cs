@@ -200,4 +200,19 @@ namespace QuanoVia
             }
         }
     }
+
+    public interface IStoreData
+    {
+        void BackupTo(IDataStorage storage);
+        void RestoreFrom(IDataStorage storage);
+    }
+
+    public interface IDataStorage
+    {        
+        void Backup(string token, object value);
+
+        T Restore<T>(string token);
+
+        T Restore<T>(string token, T defaultValue);
+    }
 }

@@ -34,7 +34,7 @@ namespace QuanoVia
         {
             InitializeComponent();
 
-            MainMap.CredentialsProvider = new ApplicationIdCredentialsProvider("YOUR_BING_MAPS_APPLICATION_ID");
+            MainMap.CredentialsProvider = new ApplicationIdCredentialsProvider(App.BingMapsCredentials);
 
             if (SystemResources.PhoneTheme.IsLightTheme)
             {
@@ -198,20 +198,5 @@ namespace QuanoVia
         {
             this.NavigationService.Navigate(new Uri("/AboutPage.xaml", UriKind.Relative));
         }
-    }
-
-    public interface IStoreData
-    {
-        void BackupTo(IDataStorage storage);
-        void RestoreFrom(IDataStorage storage);
-    }
-
-    public interface IDataStorage
-    {        
-        void Backup(string token, object value);
-
-        T Restore<T>(string token);
-
-        T Restore<T>(string token, T defaultValue);
     }
 }
