@@ -85,6 +85,9 @@ namespace QuanoVia
                 if (gps.Permission != GeoPositionPermission.Granted)
                 {
                     FadingMessage.Show("Make sure Location Services in phone settings have been turned on.", 2000);
+
+                    // no fix can come, so the watcher is stopped at once
+                    gps.Stop();
                 }
                 else
                 {
@@ -97,6 +100,9 @@ namespace QuanoVia
                         // Status is already Ready, so the current position is shown straight away
                         // instead of waiting for a change of at least 100 metres.
                         ShowAndMoveToGpsPushpin(gps.Position.Location);
+
+                        // this is the reading, so stop listening as the handler above does
+                        gps.Stop();
                     }
                 }
            }
