@@ -37,10 +37,7 @@ namespace QuanoVia
                 // the app.
                 XElement xmlManoeuvres = XElement.Load("Data/Manoeuvres.xml");
                 // Descendants matches manoeuvre elements at any depth, not only direct children.
-                var q = from m in xmlManoeuvres.Descendants("manoeuvre")
-                        select m;
-                
-                foreach (XElement m in q)
+                foreach (XElement m in xmlManoeuvres.Descendants("manoeuvre"))
                 {
                     var mvm = new ManoeuvreViewModel();
                     mvm.Parse(m);
@@ -52,14 +49,11 @@ namespace QuanoVia
 
             {
                 XElement xmlPilots = XElement.Load("Data/Pilots.xml");
-                var q = from m in xmlPilots.Descendants("pilot")
-                        select m;
-                
-                foreach (XElement m in q)
+                foreach (XElement p in xmlPilots.Descendants("pilot"))
                 {
-                    var mvm = new PilotViewModel();
-                    mvm.Parse(m);
-                    this.Pilots.Add(mvm);
+                    var pvm = new PilotViewModel();
+                    pvm.Parse(p);
+                    this.Pilots.Add(pvm);
                 }
             }
 
