@@ -122,7 +122,7 @@ namespace QuanoVia
         {
             get
             {
-                return description != null;;
+                return description != null;
             }
         }
 
@@ -145,7 +145,7 @@ namespace QuanoVia
         {
             get
             {
-                return movie != null; ;
+                return movie != null;
             }
         }
 
@@ -168,7 +168,7 @@ namespace QuanoVia
         {
             get
             {
-                return image != null; ;
+                return image != null;
             }
         }
 

@@ -26,9 +26,9 @@ namespace QuanoVia
             // An unknown pilot number leaves DataContext null; a duplicate number throws from
             // SingleOrDefault.
             DataContext =
-                (from m in App.ViewModel.Pilots
-                 where m.Number == pilotNumber
-                 select m).SingleOrDefault();
+                (from p in App.ViewModel.Pilots
+                 where p.Number == pilotNumber
+                 select p).SingleOrDefault();
         }
 
         /// <summary>

@@ -38,17 +38,17 @@ namespace QuanoVia
             motor = ParseString(data, "motor");
             radio = ParseString(data, "radio");
 
-            var colAccumulate = new StringBuilder();
+            var sponsorList = new StringBuilder();
             string prefix = string.Empty;
 
             foreach(var sp in data.Descendants("sponsor"))
             {
-                colAccumulate.Append(prefix);
-                colAccumulate.Append(sp.Value);
+                sponsorList.Append(prefix);
+                sponsorList.Append(sp.Value);
                 prefix = ", "; // Separators come before except for the first!
             }
 
-            sponsors = colAccumulate.ToString();
+            sponsors = sponsorList.ToString();
         }
 
         public int Number
