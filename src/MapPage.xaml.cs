@@ -68,7 +68,7 @@ namespace QuanoVia
 
                     // The first fix moves the pushpin and then stops the watcher, so each tap
                     // yields at most one update and the map does not keep jumping.
-                    gps.PositionChanged += (bla, fix) =>
+                    gps.PositionChanged += (watcher, fix) =>
                     {
                         ShowAndMoveToGpsPushpin(fix.Position.Location);
 

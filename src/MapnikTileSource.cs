@@ -26,9 +26,8 @@ namespace QuanoVia
 		{
 			get
 			{
-				// Next(3) returns 0 to 2, so tile requests are spread over servers a, b and c.
-				var randomObject = _rand.Next(3);
-				return TilePathPrefixes[randomObject];
+				// Picks one of the prefixes at random, so tile requests are spread over servers a, b and c.
+				return TilePathPrefixes[_rand.Next(TilePathPrefixes.Length)];
 			}
 		}
 
