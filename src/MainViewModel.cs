@@ -1,6 +1,5 @@
 using AgiliTrain.PhoneyTools;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Xml.Linq;
 
 namespace QuanoVia
